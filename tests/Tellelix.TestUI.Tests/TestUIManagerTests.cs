@@ -9,6 +9,7 @@ using Tellelix.TestUI.Core.Entities;
 using Tellelix.TestUI.Core.Entities.Items;
 using Tellelix.TestUI.Core.Utils;
 using Tellelix.TestUI.Tests.Fixtures;
+using Tellelix.TestUI.Tests.Fixtures.Static;
 using Xunit;
 
 namespace Tellelix.TestUI.Tests
@@ -43,6 +44,8 @@ namespace Tellelix.TestUI.Tests
         {
             Assert.Equal(new[] { typeof(Calculator) }, CreateManager(_aAssemblies, _aNamespaces, false).TestUIClasses);
             Assert.Equal(new[] { typeof(Calculator), typeof(ComplexWork) }, CreateManager(_aAssemblies, _aNamespaces, true).TestUIClasses);
+            // Without namespaces, classes outside any namespace are passed over.
+            Assert.Equal(new[] { typeof(DisplayedClass), typeof(StaticClass) }, new TestUIManager(typeof(DisplayedClass).Assembly, typeof(TestUIRendererConsole)).TestUIClasses);
         }
 
         [Fact]
@@ -98,12 +101,35 @@ namespace Tellelix.TestUI.Tests
             Assert.Null(oException.Parameter);
             Assert.IsType<InvalidOperationException>(oException.InnerException.InnerException);
         }
+
+        [Fact]
+        public void StaticMethodOfStaticClassRunsWithoutInstance()
+        {
+            var oManager = CreateManager(new[] { typeof(StaticClass).Assembly }, new[] { "Tellelix.TestUI.Tests.Fixtures.Static" }, false);
+            var oMethod = oManager.LoadMethodPicker(oManager.LoadClassPicker(true).Single(), true).Single();
+
+            Assert.Equal(42, oManager.Invoke(oMethod, new Dictionary<AdhocUsableParameterItem, object>(), true).Single().Value);
+        }
+
+        [Fact]
+        public void RendererMayNotReenterTheStepItRenders()
+        {
+            var aManagers = Enumerable.Range(0, 4).Select(x => new TestUIManager(_aAssemblies, _aNamespaces, true, typeof(ReenteringRenderer))).ToArray();
+            var oClass = aManagers[0].LoadClassPicker(typeof(ComplexWork).Assembly, true).Single();
+            var oMethod = aManagers[0].LoadMethodPicker(oClass, true).Single(x => x.MethodInfo.Name == "SupportOutParameter");
+
+            Assert.Throws<TestUIInvokationException>(() => aManagers[0].Start());
+            Assert.Throws<TestUIInvokationException>(() => aManagers[1].LoadMethodPicker(oClass));
+            Assert.Throws<TestUIInvokationException>(() => aManagers[2].LoadParameterValuePicker(oMethod));
+            Assert.Throws<TestUIInvokationException>(() => aManagers[3].Invoke(oMethod, new Dictionary<AdhocUsableParameterItem, object>()));
+        }
     }
 }
 
 namespace Tellelix.TestUI.Tests.Fixtures
 {
     using Tellelix.TestUI.Core.Entities.Attributes;
+    using Tellelix.TestUI.Core.Rendering;
 
     /// <summary>
     /// A small attributed class whose display options the manager tests read.
@@ -122,6 +148,52 @@ namespace Tellelix.TestUI.Tests.Fixtures
         public void Fail()
         {
             throw new InvalidOperationException("Failed on purpose.");
+        }
+    }
+
+    /// <summary>
+    /// A renderer whose every step calls its own Load or Invoke method again with rendering, once
+    /// only, so that a missing refusal ends instead of recursing.
+    /// </summary>
+    public class ReenteringRenderer : ITestUIRenderer
+    {
+        private int _intDepth;
+
+        public TestUIManager TestUIManager { get; set; }
+
+        public void RenderTestUIClassPicker(IEnumerable<AdhocAccessibleClassItem> lstClassItems)
+        {
+            if (_intDepth++ == 0) TestUIManager.LoadClassPicker();
+        }
+
+        public void RenderTestUIMethodPicker(AdhocAccessibleClassItem oClass, IEnumerable<AdhocInvokableMethodItem> lstMethodItems)
+        {
+            if (_intDepth++ == 0) TestUIManager.LoadMethodPicker(oClass);
+        }
+
+        public void RenderTestUIParameterPicker(AdhocInvokableMethodItem oMethod, IEnumerable<AdhocUsableParameterItem> lstParameterItems)
+        {
+            if (_intDepth++ == 0) TestUIManager.LoadParameterValuePicker(oMethod);
+        }
+
+        public void RenderTestUIInvokationResult(AdhocInvokableMethodItem oMethod, IEnumerable<AdhocInvokationReturnItem> lstReturns, long lRuntime)
+        {
+            if (_intDepth++ == 0) TestUIManager.Invoke(oMethod, new Dictionary<AdhocUsableParameterItem, object>());
+        }
+    }
+}
+
+namespace Tellelix.TestUI.Tests.Fixtures.Static
+{
+    using Tellelix.TestUI.Core.Entities.Attributes;
+
+    [AdhocAccessible]
+    public static class StaticClass
+    {
+        [AdhocInvokable]
+        public static int Answer()
+        {
+            return 42;
         }
     }
 }

@@ -66,6 +66,8 @@ namespace Tellelix.TestUI.Tests
         {
             Assert.Equal(new[] { "Return:Default" }, Describe(Invoke("HandleNotSupportedTypes")));
             Assert.Equal(new[] { "Return:Jane Doe" }, Describe(Invoke("RouteCustomComplexType", "Jane, Doe")));
+            // A listed parameter left without a value gets null.
+            Assert.Equal(new[] { "Return:" }, Describe(Invoke("RouteCustomComplexType")));
             Assert.Equal(new[] { "Return:12" }, Describe(Invoke("SupportNullables", "12")));
         }
 

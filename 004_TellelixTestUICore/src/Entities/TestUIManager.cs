@@ -83,7 +83,7 @@ namespace Tellelix.TestUI.Core.Entities
                 // descendants enabled, the match is a plain StartsWith, so "A.B" also matches
                 // "A.BC". Only classes carrying AdhocAccessible directly, not inherited, are kept.
                 classes.AddRange(assembly.GetTypes().Where(c => c.IsClass &&
-                                                                (oNamespaces == null && c.Namespace != null || 
+                                                                (oNamespaces == null ? c.Namespace != null : 
                                                                 (!bIncludeDescendentNamespaces && oNamespaces.Contains(c.Namespace))
                                                                 || (bIncludeDescendentNamespaces && oNamespaces.Where(x => c.Namespace != null && c.Namespace.StartsWith(x)).Count() > 0)) &&
                                                                 c.GetCustomAttributes(typeof(AdhocAccessible), false).Count() > 0).ToList());
@@ -163,10 +163,10 @@ namespace Tellelix.TestUI.Core.Entities
 
             if (!bSkipRendering)
             {
-                // The guard inspects only the first stack frame. If that frame is a
-                // RenderTestUIClassPicker method on an ITestUIRenderer type, it throws instead of
-                // rendering again, so rendering can't re-enter itself.
-                if (new StackTrace().GetFrames().Take(1).Where(x => x.GetMethod().Name == "RenderTestUIClassPicker" && x.GetMethod().ReflectedType.GetInterfaces().Contains(typeof(ITestUIRenderer))).Count() > 0) throw new TestUIInvokationException("Invoke method may not be called in 'RenderTestUIClassPicker'-method when Rendering is not skipped.", null, null);
+                // The guard inspects the first stack frame outside this manager, the caller. If that
+                // frame is a RenderTestUIClassPicker method on an ITestUIRenderer type, it throws
+                // instead of rendering again, so rendering can't re-enter itself.
+                if (new StackTrace().GetFrames().SkipWhile(x => x.GetMethod().DeclaringType == typeof(TestUIManager)).Take(1).Where(x => x.GetMethod().Name == "RenderTestUIClassPicker" && x.GetMethod().ReflectedType.GetInterfaces().Contains(typeof(ITestUIRenderer))).Count() > 0) throw new TestUIInvokationException("Invoke method may not be called in 'RenderTestUIClassPicker'-method when Rendering is not skipped.", null, null);
                 Renderer.RenderTestUIClassPicker(@returnList);
             }
             return @returnList;            
@@ -213,7 +213,7 @@ namespace Tellelix.TestUI.Core.Entities
             {
                 // The guard refuses to render from inside a renderer's own
                 // RenderTestUIMethodPicker frame.
-                if (new StackTrace().GetFrames().Take(1).Where(x => x.GetMethod().Name == "RenderTestUIMethodPicker" && x.GetMethod().ReflectedType.GetInterfaces().Contains(typeof(ITestUIRenderer))).Count() > 0) throw new TestUIInvokationException("Invoke method may not be called in 'RenderTestUIMethodPicker'-method when Rendering is not skipped.", null, null);
+                if (new StackTrace().GetFrames().SkipWhile(x => x.GetMethod().DeclaringType == typeof(TestUIManager)).Take(1).Where(x => x.GetMethod().Name == "RenderTestUIMethodPicker" && x.GetMethod().ReflectedType.GetInterfaces().Contains(typeof(ITestUIRenderer))).Count() > 0) throw new TestUIInvokationException("Invoke method may not be called in 'RenderTestUIMethodPicker'-method when Rendering is not skipped.", null, null);
                 Renderer.RenderTestUIMethodPicker(oOfClass, @returnList);
             }
             return @returnList;
@@ -267,7 +267,7 @@ namespace Tellelix.TestUI.Core.Entities
             {
                 // The guard refuses to render from inside a renderer's own
                 // RenderTestUIParameterPicker frame.
-                if (new StackTrace().GetFrames().Take(1).Where(x => x.GetMethod().Name == "RenderTestUIParameterPicker" && x.GetMethod().ReflectedType.GetInterfaces().Contains(typeof(ITestUIRenderer))).Count() > 0) throw new TestUIInvokationException("Invoke method may not be called in 'RenderTestUIParameterPicker'-method when Rendering is not skipped.", null, null);
+                if (new StackTrace().GetFrames().SkipWhile(x => x.GetMethod().DeclaringType == typeof(TestUIManager)).Take(1).Where(x => x.GetMethod().Name == "RenderTestUIParameterPicker" && x.GetMethod().ReflectedType.GetInterfaces().Contains(typeof(ITestUIRenderer))).Count() > 0) throw new TestUIInvokationException("Invoke method may not be called in 'RenderTestUIParameterPicker'-method when Rendering is not skipped.", null, null);
                 Renderer.RenderTestUIParameterPicker(oOfMethod, lstParameters);
             }
             return lstParameters;
@@ -336,7 +336,7 @@ namespace Tellelix.TestUI.Core.Entities
                     var tryParseMethods = type.GetMethods(BindingFlags.Static | BindingFlags.Public).Where(x => x.Name == "TryParse");
                     // Slot 1 receives the out result of TryParse. It is read back only when
                     // TryParse returns true.
-                    var tryParseParams = new object[] { value.ToString(), null };
+                    var tryParseParams = new object[] { Convert.ToString(value), null };
 
                     var iRangedResult = new decimal();
                     // The range check runs before any type conversion. Any value whose string form
@@ -359,9 +359,10 @@ namespace Tellelix.TestUI.Core.Entities
                         try
                         {
                             // A value that already has the target type is passed through
-                            // unchanged. Anything else goes through Convert.ChangeType, and its
-                            // failure is rethrown with the parameter item attached.
-                            if (value.GetType() == type) parameters.Add(value);
+                            // unchanged. Anything else, null included, goes through
+                            // Convert.ChangeType, and its failure is rethrown with the parameter
+                            // item attached.
+                            if (value != null && value.GetType() == type) parameters.Add(value);
                             else parameters.Add(Convert.ChangeType(value, type));
                         }
                         catch (Exception oConverEx)
@@ -394,10 +395,10 @@ namespace Tellelix.TestUI.Core.Entities
             var duration = Convert.ToInt64(0);
             try
             {
-                // An instance of the declaring type is always created through its parameterless
-                // constructor, even for static methods. The declaring type therefore needs one, or
-                // the run fails and is wrapped below.
-                var className = Activator.CreateInstance(oMethod.MethodInfo.DeclaringType);
+                // For instance methods, an instance of the declaring type is created through its
+                // parameterless constructor. The declaring type therefore needs one, or the run
+                // fails and is wrapped below. Static methods are invoked without an instance.
+                var className = (oMethod.MethodInfo.IsStatic ? null : Activator.CreateInstance(oMethod.MethodInfo.DeclaringType));
                 var @params = parameters.ToArray();
 
                 // Only the Invoke call is timed. Constructing the instance and converting the
@@ -461,7 +462,7 @@ namespace Tellelix.TestUI.Core.Entities
             {
                 // This guard works like the picker guards: it refuses to render a result from
                 // inside a renderer's own RenderTestUIInvokationResult frame.
-                if (new StackTrace().GetFrames().Take(1).Where(x => x.GetMethod().Name == "RenderTestUIInvokationResult" && x.GetMethod().ReflectedType.GetInterfaces().Contains(typeof(ITestUIRenderer))).Count() > 0) throw new TestUIInvokationException("Invoke method may not be called in 'RenderTestUIInvokationResult'-method when Rendering is not skipped.", null, null);
+                if (new StackTrace().GetFrames().SkipWhile(x => x.GetMethod().DeclaringType == typeof(TestUIManager)).Take(1).Where(x => x.GetMethod().Name == "RenderTestUIInvokationResult" && x.GetMethod().ReflectedType.GetInterfaces().Contains(typeof(ITestUIRenderer))).Count() > 0) throw new TestUIInvokationException("Invoke method may not be called in 'RenderTestUIInvokationResult'-method when Rendering is not skipped.", null, null);
                 Renderer.RenderTestUIInvokationResult(oMethod, returnItems, duration);
             }
 
