@@ -11,9 +11,9 @@ namespace Tellelix.TestUI.Console.Renderer
             if (!String.IsNullOrEmpty(strTitle))
                 System.Console.Write(strTitle);
             System.Console.Write("> ");
-            // ReadLine returns null once input ends, so Trim would throw there; callers get an
-            // already trimmed string.
-            return System.Console.ReadLine().Trim();
+            // ReadLine returns null once input ends; that is answered with 0, which backs out of
+            // the menus. Callers get an already trimmed string.
+            return (System.Console.ReadLine() ?? "0").Trim();
         }
 
         public static void WriteEmptyBreak()

@@ -541,7 +541,7 @@ namespace Tellelix.TestUI.Core.Entities
             var type = oParameterInfo.ParameterType;
             // Ref and out parameter types are unwrapped so that an int by-ref parameter shows as
             // <Int32>.
-            if (!type.IsValueType && type.GetElementType() != null) type = type.GetElementType();
+            if (type.IsByRef) type = type.GetElementType();
             if (Nullable.GetUnderlyingType(type) != null) type = Nullable.GetUnderlyingType(type);
 
             switch (oAttribute.Display)
