@@ -66,10 +66,10 @@ namespace Tellelix.TestUI.Console.Renderer
                 ConsoleUtils.WriteEmptyBreak();
                 for (int i = 0; i < lstMethodItems.Count(); i++)
                 {
-                    var classItem = lstMethodItems.ElementAt(i);
-                    System.Console.WriteLine(string.Format("[{0}] => {1}", i + 1, classItem.Text));
-                    if (!string.IsNullOrEmpty(classItem.Comment))
-                        System.Console.WriteLine(string.Format("       {0}", classItem.Comment));
+                    var methodItem = lstMethodItems.ElementAt(i);
+                    System.Console.WriteLine(string.Format("[{0}] => {1}", i + 1, methodItem.Text));
+                    if (!string.IsNullOrEmpty(methodItem.Comment))
+                        System.Console.WriteLine(string.Format("       {0}", methodItem.Comment));
                 }
                 ConsoleUtils.WriteEmptyBreak();
                 ConsoleUtils.WriteSingleBreak();

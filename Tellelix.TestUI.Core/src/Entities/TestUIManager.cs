@@ -398,13 +398,13 @@ namespace Tellelix.TestUI.Core.Entities
                 // For instance methods, an instance of the declaring type is created through its
                 // parameterless constructor. The declaring type therefore needs one, or the run
                 // fails and is wrapped below. Static methods are invoked without an instance.
-                var className = (oMethod.MethodInfo.IsStatic ? null : Activator.CreateInstance(oMethod.MethodInfo.DeclaringType));
+                var instance = (oMethod.MethodInfo.IsStatic ? null : Activator.CreateInstance(oMethod.MethodInfo.DeclaringType));
                 var @params = parameters.ToArray();
 
                 // Only the Invoke call is timed. Constructing the instance and converting the
                 // parameters are not part of the duration.
                 duration = DateTime.Now.Ticks;
-                var returnValue = oMethod.MethodInfo.Invoke(className, @params);
+                var returnValue = oMethod.MethodInfo.Invoke(instance, @params);
                 duration = DateTime.Now.Ticks - duration;
                 duration = duration / 10000;
 
