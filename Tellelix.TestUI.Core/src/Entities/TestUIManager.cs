@@ -143,7 +143,7 @@ namespace Tellelix.TestUI.Core.Entities
         /// <param name="bSkipRendering">if true no rendering is triggered</param>
         public IEnumerable<AdhocAccessibleClassItem> LoadClassPicker(Assembly oOfAssembly, bool bSkipRendering)
         {
-            var @returnList = new List<AdhocAccessibleClassItem>();
+            var returnList = new List<AdhocAccessibleClassItem>();
             // A null assembly selects classes from all scanned assemblies. In that case the items'
             // Assembly property stays null.
             var classes = TestUIClasses.Where(x => oOfAssembly == null || x.Assembly == oOfAssembly).ToList();
@@ -152,7 +152,7 @@ namespace Tellelix.TestUI.Core.Entities
             {
                 var oAccessible = ((AdhocAccessible)classes[i].GetCustomAttributes(typeof(AdhocAccessible), false).First());
 
-                @returnList.Add(new AdhocAccessibleClassItem
+                returnList.Add(new AdhocAccessibleClassItem
                 {
                     Assembly = oOfAssembly,
                     Type = classes[i],
@@ -167,9 +167,9 @@ namespace Tellelix.TestUI.Core.Entities
                 // frame is a RenderTestUIClassPicker method on an ITestUIRenderer type, it throws
                 // instead of rendering again, so rendering can't re-enter itself.
                 if (new StackTrace().GetFrames().SkipWhile(x => x.GetMethod().DeclaringType == typeof(TestUIManager)).Take(1).Where(x => x.GetMethod().Name == "RenderTestUIClassPicker" && x.GetMethod().ReflectedType.GetInterfaces().Contains(typeof(ITestUIRenderer))).Count() > 0) throw new TestUIInvokationException("Invoke method may not be called in 'RenderTestUIClassPicker'-method when Rendering is not skipped.", null, null);
-                Renderer.RenderTestUIClassPicker(@returnList);
+                Renderer.RenderTestUIClassPicker(returnList);
             }
-            return @returnList;            
+            return returnList;            
         }
 
         /// <summary>
@@ -194,13 +194,13 @@ namespace Tellelix.TestUI.Core.Entities
             // Only public methods carrying AdhocInvokable are offered.
             methods.AddRange(oOfClass.Type.GetMethods(BindingFlags.Instance | BindingFlags.Public).Where(m => m.GetCustomAttributes(typeof(AdhocInvokable), false).Count() > 0).ToList());
 
-            var @returnList = new List<AdhocInvokableMethodItem>();
+            var returnList = new List<AdhocInvokableMethodItem>();
 
             for(int i = 0; i < methods.Count(); i++)
             {
                 var oMethodAttribute = ((AdhocInvokable)methods[i].GetCustomAttributes(typeof(AdhocInvokable), false).First());
                 
-                @returnList.Add(new AdhocInvokableMethodItem
+                returnList.Add(new AdhocInvokableMethodItem
                 {
                     TestClassMenuItem = oOfClass,
                     MethodInfo = methods[i],
@@ -214,9 +214,9 @@ namespace Tellelix.TestUI.Core.Entities
                 // The guard refuses to render from inside a renderer's own
                 // RenderTestUIMethodPicker frame.
                 if (new StackTrace().GetFrames().SkipWhile(x => x.GetMethod().DeclaringType == typeof(TestUIManager)).Take(1).Where(x => x.GetMethod().Name == "RenderTestUIMethodPicker" && x.GetMethod().ReflectedType.GetInterfaces().Contains(typeof(ITestUIRenderer))).Count() > 0) throw new TestUIInvokationException("Invoke method may not be called in 'RenderTestUIMethodPicker'-method when Rendering is not skipped.", null, null);
-                Renderer.RenderTestUIMethodPicker(oOfClass, @returnList);
+                Renderer.RenderTestUIMethodPicker(oOfClass, returnList);
             }
-            return @returnList;
+            return returnList;
         }
         
         /// <summary>
@@ -344,7 +344,7 @@ namespace Tellelix.TestUI.Core.Entities
                     // whatever the parameter type. For example, "150" with a range of 0-100 throws
                     // here and never reaches TryParse.
                     if (decimal.TryParse(Convert.ToString(value), out iRangedResult)
-                        && (iRangedResult < ((decimal)oUsable.MinInclusive) || iRangedResult > ((decimal)oUsable.MaxInclusive)))
+                        && (iRangedResult < oUsable.MinInclusive || iRangedResult > oUsable.MaxInclusive))
                     {
                         throw new TestUIInvokationException(string.Format("Value is out of range ({0}-{1})", oUsable.MinInclusive, oUsable.MaxInclusive), oUsedParam, null);
                     }
@@ -390,9 +390,9 @@ namespace Tellelix.TestUI.Core.Entities
                 }
             }
 
-            // Ticks are 100 ns units, so dividing by 10000 gives whole milliseconds, truncated.
-            // For example, 25,000 ticks becomes 2 ms.
-            var duration = Convert.ToInt64(0);
+            // Ticks are 100 ns units, so dividing by TicksPerMillisecond (10,000) gives whole
+            // milliseconds, truncated. For example, 25,000 ticks becomes 2 ms.
+            long duration = 0;
             try
             {
                 // For instance methods, an instance of the declaring type is created through its
@@ -406,7 +406,7 @@ namespace Tellelix.TestUI.Core.Entities
                 duration = DateTime.Now.Ticks;
                 var returnValue = oMethod.MethodInfo.Invoke(instance, @params);
                 duration = DateTime.Now.Ticks - duration;
-                duration = duration / 10000;
+                duration = duration / TimeSpan.TicksPerMillisecond;
 
                 returnItems.Add(new AdhocInvokationReturnItem
                 {
